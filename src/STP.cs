@@ -130,9 +130,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 }
                 else
                 {
-                    // With no frequency the plan is treated as monthly and counted from NoOfInst
-                    // instead of NoOfTran.
-                    noofintallment = Convert.ToInt32(stpRow["NoOfInst"].ToString());
+                    // With no frequency the plan is treated as monthly, using the same NoOfTran
+                    // count.
+                    noofintallment = Convert.ToInt32(stpRow["NoOfTran"].ToString());
                     stpRow["EndDate"] = startdate.AddMonths(noofintallment - 1);
                 }
 
