@@ -346,23 +346,23 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
                                 // AddMonths clamps to the last day of the month. A day of 29, 30
                                 // or 31 that does not exist there is moved to the 1st of the next
-                                // month. For example, 31 Jan plus 1 month gives 29 Feb, which
-                                // becomes 1 Mar in a non-leap year.
+                                // month. For example, 31 Jan plus 1 month is clamped to 28 Feb,
+                                // which becomes 1 Mar in a non-leap year.
                                 if (newEndDate.Month == 2)
                                 {
-                                    if (newEndDate.Day == 29)
+                                    if (maxsipday == 29)
                                     {
                                         if (!DateTime.IsLeapYear(newEndDate.Year))
                                             newEndDate = new DateTime(newEndDate.Year, 3, 1);
                                     }
-                                    else if (newEndDate.Day == 30 || newEndDate.Day == 31)
+                                    else if (maxsipday == 30 || maxsipday == 31)
                                     {
                                         newEndDate = new DateTime(newEndDate.Year, 3, 1);
                                     }
                                 }
                                 else if (newEndDate.Month == 4 || newEndDate.Month == 6 || newEndDate.Month == 9 || newEndDate.Month == 11)
                                 {
-                                    if (newEndDate.Day == 31)
+                                    if (maxsipday == 31)
                                         newEndDate = new DateTime(newEndDate.Year, newEndDate.Month + 1, 1);
                                 }
                                 sipRow["EndDate"] = newEndDate;
