@@ -37,22 +37,23 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF.Tests
         {
             BonusBL bonus = new BonusBL(dataLib);
             DividendBL dividend = new DividendBL(dataLib);
-            Assert.Throws<AppException>(() => bonus.SaveMaster(bonus.GetMasterRow()));
-            Assert.Throws<AppException>(() => dividend.SaveMaster(dividend.GetMasterRow()));
+            ValidatesNewRowsOnly("BonuID", bonus.GetMasterRow, bonus.SaveMaster, bonus.GetMasterRow);
+            ValidatesNewRowsOnly("DiviID", dividend.GetMasterRow, dividend.SaveMaster, dividend.GetMasterRow);
+        }
 
-            DataRow bonusRow = bonus.GetMasterRow();
-            bonusRow["Name"] = TestDatabase.UniqueName();
-            bonus.SaveMaster(bonusRow);
-            bonusRow["Name"] = "";
-            Assert.True(bonus.SaveMaster(bonusRow));
-            Assert.Equal("", bonus.GetMasterRow(bonusRow["BonuID"])["Name"]);
+        /// <summary>
+        /// A new row with no name is refused; a saved row whose name is then blanked saves as it is.
+        /// </summary>
+        private static void ValidatesNewRowsOnly(string keyColumn, Func<DataRow> newRow, Func<DataRow, bool> save, Func<object, DataRow> read)
+        {
+            Assert.Throws<AppException>(() => save(newRow()));
 
-            DataRow dividendRow = dividend.GetMasterRow();
-            dividendRow["Name"] = TestDatabase.UniqueName();
-            dividend.SaveMaster(dividendRow);
-            dividendRow["Name"] = "";
-            Assert.True(dividend.SaveMaster(dividendRow));
-            Assert.Equal("", dividend.GetMasterRow(dividendRow["DiviID"])["Name"]);
+            DataRow row = newRow();
+            row["Name"] = TestDatabase.UniqueName();
+            save(row);
+            row["Name"] = "";
+            Assert.True(save(row));
+            Assert.Equal("", read(row[keyColumn])["Name"]);
         }
 
         [Fact]
