@@ -16,7 +16,7 @@ CREATE TABLE "vwACT_INTIMATION_TEMPLATE" ("IntimationID" serial PRIMARY KEY, "Na
 CREATE TABLE "NAVEntryExtended" ("NAVEntryID" serial PRIMARY KEY, "Name" text NOT NULL);
 CREATE TABLE "RiderExtended" ("RiderID" serial PRIMARY KEY, "Name" text NOT NULL);
 CREATE TABLE "VwACT_SEND_OTP" ("SendOtpID" serial PRIMARY KEY, "Name" text NOT NULL);
-CREATE TABLE "ValueDateMaster" ("SubBrokID" serial PRIMARY KEY, "Name" text NOT NULL);
+CREATE TABLE "SubBrokCateRule" ("SubBrokID" serial PRIMARY KEY, "Name" text NOT NULL);
 CREATE TABLE "UpfrontReconcillationStatement" ("StatementID" serial PRIMARY KEY, "Name" text NOT NULL);
 CREATE TABLE "MiULIPFundMaster" ("FundID" serial PRIMARY KEY, "Name" text NOT NULL);
 

@@ -171,7 +171,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             try
             {
                 objectFactory = new MFDEMasterDALFactory(dataLibrary);
-                _dal = objectFactory.GetMFDEMasterDAL(Shared.VMGold.MF.MFDEMasters.ValueDateMaster);
+                _dal = objectFactory.GetMFDEMasterDAL(Shared.VMGold.MF.MFDEMasters.SubBrokCateRule);
             }
             catch
             {

@@ -152,6 +152,10 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF.Tests
         {
             SubBrokCateRuleBL subBrokCateRule = new SubBrokCateRuleBL(dataLib);
             SaveListReadUpdate("SubBrokID", subBrokCateRule.GetMasterRow, subBrokCateRule.SaveMaster, subBrokCateRule.GetMasterKeyData, subBrokCateRule.GetMasterRow, subBrokCateRule.DeleteMaster);
+
+            // The rules live in their own master's table.
+            string name = TestDatabase.UniqueName();
+            Assert.Equal(name, subBrokCateRule.GetMasterRow(TestDatabase.InsertNamed("SubBrokCateRule", "SubBrokID", name))["Name"]);
         }
 
         [Fact]

@@ -22,7 +22,7 @@ namespace Bralerio.Shared.VMGold.MF
         VwACT_SIP,
         STPMaster,
         SWPMaster,
-        ValueDateMaster,
+        SubBrokCateRule,
         UpfrontReconcillationStatement
     }
 }
