@@ -391,27 +391,30 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                                         newEndDate = new DateTime(yr, mth + 1, 1);
                                 }
 
-                                // The month offset and the end-of-month rule from the try block
-                                // are applied again to the adjusted start date.
+                                // The adjusted date, the 1st of the next month, stands for the SIP
+                                // day of the start month: the months count from the start month,
+                                // the SIP day is put back (clamped as AddMonths does), and the
+                                // end-of-month rule from the try block is applied again.
                                 months = ((installmentCount / noOfsipDay) - 1);
 
-                                newEndDate = newEndDate.AddMonths(months);
+                                newEndDate = newEndDate.AddMonths(months - 1);
+                                newEndDate = newEndDate.AddDays(Math.Min(maxsipday, DateTime.DaysInMonth(newEndDate.Year, newEndDate.Month)) - 1);
 
                                 if (newEndDate.Month == 2)
                                 {
-                                    if (newEndDate.Day == 29)
+                                    if (maxsipday == 29)
                                     {
                                         if (!DateTime.IsLeapYear(newEndDate.Year))
                                             newEndDate = new DateTime(newEndDate.Year, 3, 1);
                                     }
-                                    else if (newEndDate.Day == 30 || newEndDate.Day == 31)
+                                    else if (maxsipday == 30 || maxsipday == 31)
                                     {
                                         newEndDate = new DateTime(newEndDate.Year, 3, 1);
                                     }
                                 }
                                 else if (newEndDate.Month == 4 || newEndDate.Month == 6 || newEndDate.Month == 9 || newEndDate.Month == 11)
                                 {
-                                    if (newEndDate.Day == 31)
+                                    if (maxsipday == 31)
                                         newEndDate = new DateTime(newEndDate.Year, newEndDate.Month + 1, 1);
                                 }
 

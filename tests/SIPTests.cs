@@ -60,9 +60,11 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF.Tests
         // From 1 Mar, SIP day 31 falls on 1 Mar itself, standing for 31 Feb.
         [InlineData("M", "2026-01-30", 31, null, 3, "2026-03-01", "2026-05-01")]
         [InlineData("S", "2026-01-10", 10, 20, 24, "2026-01-10", "2026-12-20")]
-        // SIP day 31: February lacks it, and April too, so the 1st of the next month stands for it.
+        // SIP day 31: February lacks it, and June too, so the 1st of the next month stands for it.
         [InlineData("T", "2026-01-10", 10, 31, 4, "2026-01-10", "2026-03-01")]
         [InlineData("T", "2026-04-10", 10, 31, 6, "2026-04-10", "2026-07-01")]
+        // Started in April, which lacks SIP day 31: the months count from April, and May has the 31st.
+        [InlineData("T", "2026-04-10", 10, 31, 4, "2026-04-10", "2026-05-31")]
         public void EachFrequency_GivesItsTransactionAndEndDates(string frequency, string start, int? sipDay, int? sipDay2, int installments, string tranDate, string endDate)
         {
             DataRow row = NewSip(start, start, start, frequency, sipDay, installments);
